@@ -66,18 +66,21 @@ Say(11, $"coin over 2 s: {before} -> {coin.eulerAngles}");
 Scenes.Car.transform.position = new Vector3(0, -50, 0);
 Engine.TriggerEnter(Scenes.Car, Scenes.FallZone);
 Say(8, $"fell into the Die zone: back at {Scenes.Car.transform.position}, rotation {Scenes.Car.transform.eulerAngles}, velocity {car.velocity}");
-Engine.Collide(Scenes.Car, Scenes.Goal);
-Say(8, $"reached the Win object: win panel {Shown(Scenes.Find<player>().win)}, time scale {Time.timeScale}");
 
 var escape = Scenes.Find<resumescript>();
-for (int i = 0; i < 2; i++)
+void EscapeTwice()
 {
-    Engine.PressKey(KeyCode.Escape);
-    Scenes.Run(Scenes.Step);
-    Say(19, $"Escape: escape menu {Shown(escape.EscapeMenu)}, time scale {Time.timeScale}");
+    for (int i = 0; i < 2; i++)
+    {
+        Engine.PressKey(KeyCode.Escape);
+        Scenes.Run(Scenes.Step);
+        Say(19, $"Escape: escape menu {Shown(escape.EscapeMenu)}, time scale {Time.timeScale}");
+    }
 }
+EscapeTwice();
 Scenes.Run(210);
 Say(3, $"race clock at zero: {Scenes.Find<Timer>().timeText.text}, lose panel {Shown(Scenes.Find<Timer>().lose)}, time scale {Time.timeScale}");
+EscapeTwice();
 Say(19, $"restart2: {Load(escape.restart2)}");
 
 var tenSeconds = Scenes.Find<CountDownTimer>();
@@ -91,14 +94,6 @@ Engine.TriggerEnter(ai, route.marker);
 Engine.TriggerEnter(ai, route.marker);
 Scenes.Run(Scenes.Step);
 Say(9, $"touched it twice within a second: marktracker {route.marktracker}, marker at {route.marker.transform.position} (mark02)");
-var text = Scenes.Find<Place>().wtext;
-Engine.TriggerEnter(Scenes.AiCars[1], Scenes.Finish);
-Engine.TriggerEnter(Scenes.Car, Scenes.Finish);
-Say(6, $"one AI car then the player crossed the finish: \"{text.text}\"");
-Engine.TriggerExit(Scenes.AiCars[1], Scenes.Finish);
-Engine.TriggerExit(Scenes.Car, Scenes.Finish);
-var state = Scenes.Find<loseState>();
-Say(7, $"one AI car then the player left it: \"{text.text}\", win panel {Shown(state.win)}, time scale {Time.timeScale}");
 
 var pause = Scenes.Find<ResumeMenu>();
 Engine.PressKey(KeyCode.Escape);
@@ -118,6 +113,19 @@ Scenes.Run(1);
 Say(5, $"after 1 s: {twoMinutes.textDisplay.GetComponent<Text>().text}");
 Scenes.Run(121);
 Say(5, $"at 0: \"{twoMinutes.lText.text}\", lose panel {Shown(twoMinutes.lose)}, time scale {Time.timeScale}");
+
+Say(19, $"restart1: {Load(Scenes.Find<resumescript>().restart1)}");
+var text = Scenes.Find<Place>().wtext;
+Engine.TriggerEnter(Scenes.AiCars[1], Scenes.Finish);
+Engine.TriggerEnter(Scenes.Car, Scenes.Finish);
+Say(6, $"one AI car then the player crossed the finish: \"{text.text}\"");
+Engine.TriggerExit(Scenes.AiCars[1], Scenes.Finish);
+Engine.TriggerExit(Scenes.Car, Scenes.Finish);
+var state = Scenes.Find<loseState>();
+Say(7, $"one AI car then the player left it: \"{text.text}\", win panel {Shown(state.win)}, time scale {Time.timeScale}");
+Say(19, $"restart3: {Load(Scenes.Find<resumescript>().restart3)}");
+Engine.Collide(Scenes.Car, Scenes.Goal);
+Say(8, $"reached the Win object: win panel {Shown(Scenes.Find<player>().win)}, time scale {Time.timeScale}");
 Scenes.Find<resumescript>().EndGame();
 Scenes.Run(1);
 Say(17, $"EndGame: quit asked {Engine.QuitAsked}, the game stops");

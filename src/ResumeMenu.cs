@@ -8,6 +8,7 @@ public class ResumeMenu : MonoBehaviour
     /// in step.
     /// </summary>
     private bool GameIsPaused;
+    private float TimeScaleBeforePause = 1f;
     public GameObject PMenu;
 
     void Update()
@@ -42,13 +43,14 @@ public class ResumeMenu : MonoBehaviour
     {
         PMenu.SetActive(false);
         GameIsPaused = false;
-        Time.timeScale = 1f;
+        Time.timeScale = TimeScaleBeforePause;
     }
 
     public void Pause()
     {
         PMenu.SetActive(true);
         GameIsPaused = true;
+        TimeScaleBeforePause = Time.timeScale;
         Time.timeScale = 0f;
     }
 }

@@ -8,6 +8,7 @@ public class resumescript : MonoBehaviour
     /// Escape toggles pausing. The menu is hidden in Start, so the game always begins unpaused.
     /// </summary>
     private bool GameIsPaused;
+    private float TimeScaleBeforePause = 1f;
     public GameObject EscapeMenu;
     void Update()
     {
@@ -40,13 +41,14 @@ public class resumescript : MonoBehaviour
     {
         EscapeMenu.SetActive(false);
         GameIsPaused = false;
-        Time.timeScale = 1f;
+        Time.timeScale = TimeScaleBeforePause;
     }
 
     public void Pause()
     {
         EscapeMenu.SetActive(true);
         GameIsPaused = true;
+        TimeScaleBeforePause = Time.timeScale;
         Time.timeScale = 0f;
     }
 

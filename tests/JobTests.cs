@@ -289,6 +289,10 @@ public class JobTests
         menu.Resume();
         Assert.False(menu.PMenu.activeSelf);
         Assert.Equal(1, Time.timeScale);
+        Scenes.Run(11);
+        Press(KeyCode.Escape);
+        Press(KeyCode.Escape);
+        Assert.Equal(0, Time.timeScale);
         Press(KeyCode.Escape);
         Assert.True(menu.PMenu.activeSelf);
         menu.MainMenu();
@@ -309,6 +313,10 @@ public class JobTests
         Press(KeyCode.Escape);
         Assert.False(menu.EscapeMenu.activeSelf);
         Assert.Equal(1, Time.timeScale);
+        Engine.Collide(Scenes.Car, Scenes.Goal);
+        Press(KeyCode.Escape);
+        Press(KeyCode.Escape);
+        Assert.Equal(0, Time.timeScale);
         foreach (var (press, scene) in new (Action, string)[]
         {
             (() => Scenes.Find<resumescript>().MainMenu(), "MainMenu"),
