@@ -113,17 +113,15 @@ public class enemi : MonoBehaviour
 
         if (col.gameObject.tag == "Enemi")
         {
+            this.GetComponent<BoxCollider>().enabled = false;
+            marktracker++;
+            if (marktracker == 17)
             {
-                this.GetComponent<BoxCollider>().enabled = false;
-                marktracker++;  
-                if (marktracker == 17)
-                {
-                    this.gameObject.SetActive(false);
-                    mark17.gameObject.SetActive(false);
-                }
-                yield return new WaitForSeconds(1);
-                this.GetComponent<BoxCollider>().enabled = true;
+                this.gameObject.SetActive(false);
+                mark17.gameObject.SetActive(false);
             }
+            yield return new WaitForSeconds(1);
+            this.GetComponent<BoxCollider>().enabled = true;
         }
     }
 }
