@@ -17,7 +17,7 @@ public class Stable : MonoBehaviour
         CarX = theCar.transform.eulerAngles.x;
         CarY = theCar.transform.eulerAngles.y;
         CarZ = theCar.transform.eulerAngles.z;
-        // Only the yaw and roll are copied; X minus X is always zero, so the pitch is dropped.
+        // Only the yaw is copied; X minus X and Z minus Z are always zero, so pitch and roll are dropped.
         transform.eulerAngles = new Vector3(CarX - CarX, CarY, CarZ - CarZ);
     }
 
